@@ -1,0 +1,14 @@
+namespace Com.Google.Android.Gms.Games.Stats
+{
+#if UNITY_ANDROID
+    public interface  Stats
+    {
+        global::Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats (global::Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+
+    public interface Stats_LoadPlayerStatsResult : global::Com.Google.Android.Gms.Common.Api.Result
+    {
+        global::PlayerStats getPlayerStats ();
+    }
+#endif // #if UNITY_ANDROID
+}

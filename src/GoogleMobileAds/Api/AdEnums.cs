@@ -1,0 +1,14 @@
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        Unknown = 0,
+        Male = 1,
+        Female = 2,
+    }
+
+    public enum NativeAdType
+    {
+        CustomTemplate = 0,
+    }
+}

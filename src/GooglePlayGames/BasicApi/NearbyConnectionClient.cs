@@ -1,0 +1,75 @@
+namespace GooglePlayGames.BasicApi
+{
+    /// <summary>
+    /// Data source.  Determines from whence data should be retrieved.
+    /// </summary>
+    public enum DataSource
+    {
+        /// <summary>
+        /// Use cached data if available, else fetch from data source.
+        /// </summary>
+        ReadCacheOrNetwork = 0,
+
+        ReadNetworkOnly = 1,
+    }
+
+    public enum Gravity
+    {
+        TOP = 48,
+        BOTTOM = 80,
+        LEFT = 3,
+        RIGHT = 5,
+        CENTER_HORIZONTAL = 1,
+    }
+
+    /// <summary>
+    /// Invitation received delegate.
+    /// </summary>
+    public delegate void InvitationReceivedDelegate(
+        GooglePlayGames.BasicApi.Multiplayer.Invitation invitation,
+        bool shouldAutoAccept);
+
+    public enum LeaderboardCollection
+    {
+        Public = 1,
+        Social = 2,
+    }
+
+    public enum LeaderboardStart
+    {
+        TopScores = 1,
+        PlayerCentered = 2,
+    }
+
+    public enum LeaderboardTimeSpan
+    {
+        Daily = 1,
+        Weekly = 2,
+        AllTime = 3,
+    }
+
+    public enum VideoCaptureMode
+    {
+        Unknown = -1,
+        File = 0,
+        Stream = 1,
+    }
+
+    public enum VideoCaptureOverlayState
+    {
+        Unknown = -1,
+        Shown = 1,
+        Started = 2,
+        Stopped = 3,
+        Dismissed = 4,
+    }
+
+    public enum VideoQualityLevel
+    {
+        Unknown = -1,
+        SD = 0,
+        HD = 1,
+        XHD = 2,
+        FullHD = 3,
+    }
+}
