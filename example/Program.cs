@@ -1,0 +1,109 @@
+// The start: Unity is the host that loads the game's scripts, so this program does the host's part.
+// It registers the scenes, loads the menu and plays one session through the scripts' own entry
+// points, as a player's taps and buttons would, printing what the game shows after each step.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const float FrameTime = 1f / 30;
+
+    static void Frames(int count)
+    {
+        for (var i = 0; i < count; i++) Host.Frame(FrameTime);
+    }
+
+    static void Tap(Vector3 world)
+    {
+        Host.Press(Camera.main.WorldToScreenPoint(world));
+        Host.Frame(FrameTime);
+        Host.Release();
+        Host.Frame(FrameTime);
+    }
+
+    static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
+    static void Step(string pressed, string shows) => Console.WriteLine("> " + pressed + ": " + shows);
+
+    public static void Main()
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Frames(3);
+        var camera = Camera.main;
+        var menu = camera.GetComponent<MenuEvents>();
+        var stats = GameObject.Find("PlayGames").GetComponent<StatManager>();
+        Step("start", "menu, " + Text("GemCount") + " gems, signed in: " + Social.localUser.authenticated + ", sign-in button shown: " + (GameObject.Find("SignInButton") != null));
+
+        menu.ButonSec(3);
+        Frames(30);
+        Step("Stats", "camera at " + camera.transform.position + ", back arrow shown: " + menu.ArrowImage.activeInHierarchy);
+        stats.ShowPanel(1);
+        Frames(1);
+        Step("Swordsman", stats.unitnametext.text + ": attack " + stats.leveltext1.text + " for " + stats.gemtext1.text + " gems, health "
+            + stats.leveltext2.text + " for " + stats.gemtext2.text + " gems");
+        var gemsBefore = stats.GemCount.text;
+        stats.PlusStatAttack();
+        Frames(1);
+        Step("+ attack", "attack " + stats.leveltext1.text + ", gems " + gemsBefore + " -> " + stats.GemCount.text);
+        menu.ButonSec(5);
+        Frames(30);
+        Step("Back", "camera at " + camera.transform.position + ", back arrow shown: " + menu.ArrowImage.activeInHierarchy);
+        menu.ButonSec(2);
+        Frames(30);
+        Step("Map", "camera at " + camera.transform.position + ", level 1 " + GameObject.Find("1").GetComponent<MeshRenderer>().material.name
+            + ", level 2 " + GameObject.Find("2").GetComponent<MeshRenderer>().material.name);
+
+        var progress = camera.GetComponent<Loading_Scene>().progressText;
+        Host.Press(camera.WorldToScreenPoint(GameObject.Find("1").transform.position));
+        while (SceneManager.GetActiveScene().buildIndex == 0)
+        {
+            Host.Frame(FrameTime);
+            Host.Release();
+            Step("tap level 1", "loading " + progress.text);
+        }
+        Frames(1);
+        var manager = GameObject.Find("GameManager").GetComponent<GameManager_CS>();
+        Step("level 1 loaded", manager.DusmanListesi.Count + " enemies, countdown " + Text("GeriSayim"));
+        while (GameObject.Find("GeriSayim").GetComponent<Text>().enabled) Frames(1);
+        Frames(1);
+        Step("countdown over", Text("Gold") + " gold");
+
+        // A tank in the middle and nine swordsmen in a row, far enough apart that no tap lands on a unit.
+        for (var i = 0; i < 10; i++)
+        {
+            var unit = i == 4 ? 2 : 0;
+            var field = new Vector3(-18 + 4 * i, 0, 10);
+            manager.UnitSec(unit);
+            Tap(field);
+            Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
+        }
+
+        var seconds = 0;
+        while (!manager.VictoryPanel.activeSelf && !manager.DefeatPanel.activeSelf)
+        {
+            Frames(30);
+            if (++seconds % 5 == 0)
+                Step(seconds + " s", Text("DusmanSayisi") + " enemies left, king's health " + manager.King.GetComponent<HealthScript>().currentHealth + ", " + Text("Gold") + " gold");
+        }
+        Frames(45);
+        var stars = (manager.star1.activeSelf ? 1 : 0) + (manager.star2.activeSelf ? 1 : 0) + (manager.star3.activeSelf ? 1 : 0);
+        Step("level over after " + seconds + " s", manager.VictoryPanel.activeSelf
+            ? "victory, " + stars + " stars, " + manager.FinishGemText.text + " gems won, level " + PlayerPrefs.GetInt("level") + " unlocked"
+            : "defeat");
+
+        manager.FinishLevel(1);
+        Frames(2);
+        Step("Next", "level " + SceneManager.GetActiveScene().buildIndex + " loaded, countdown " + Text("GeriSayim") + ", " + PlayerPrefs.GetInt("Gem") + " gems");
+        GameObject.Find("GameManager").GetComponent<GameManager_CS>().FinishLevel(5);
+        Step("Pause", "menu shown: " + GameObject.Find("ApplyMenu").activeSelf + ", time scale " + Time.timeScale);
+        GameObject.Find("GameManager").GetComponent<GameManager_CS>().FinishLevel(6);
+        Frames(3);
+        Step("Quit to menu", "menu, " + Text("GemCount") + " gems, level 2 " + GameObject.Find("2").GetComponent<MeshRenderer>().material.name
+            + ", level 3 " + GameObject.Find("3").GetComponent<MeshRenderer>().material.name);
+        Console.WriteLine("> quit the game: the cloud save is written");
+        Host.Quit();
+    }
+}
