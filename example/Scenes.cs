@@ -38,12 +38,18 @@ public static class Scenes
         return made;
     }
 
+    static GameObject MainCamera(Vector3 position)
+    {
+        var camera = Make("Main Camera", null, position);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        return camera;
+    }
+
     public static void Menu()
     {
         var canvas = Make("Canvas");
-        var camera = Make("Main Camera", null, new Vector3(0, 0, -10));
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        var camera = MainCamera(new Vector3(0, 0, -10));
         var events = camera.AddComponent<MenuEvents>();
         events.MainPosition = Make("MainPosition", null, new Vector3(0, 0, -10));
         events.StatPosition = Make("StatPosition", null, new Vector3(-100, 0, -10));
@@ -117,9 +123,7 @@ public static class Scenes
     public static void Level()
     {
         var canvas = Make("Canvas");
-        var camera = Make("Main Camera", null, new Vector3(0, 90, -75));
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        var camera = MainCamera(new Vector3(0, 90, -75));
         camera.transform.LookAt(new Vector3(0, 0, 0));
 
         var ground = Make("Ground");

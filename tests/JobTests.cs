@@ -155,6 +155,7 @@ public class JobTests
         }
         Assert.Contains(20f, blows);
         Assert.Contains(15f, blows);
+        Assert.True(asker.GetComponent<Animator>().GetBool("isAttacking"));
         Assert.True(asker.currentHealth < 140);
 
         var gold = manager.CurrentGold;
