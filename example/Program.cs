@@ -10,12 +10,12 @@ public static class Program
 {
     const float FrameTime = 1f / 30;
 
-    static void Frames(int count)
+    public static void Frames(int count)
     {
         for (var i = 0; i < count; i++) Host.Frame(FrameTime);
     }
 
-    static void Tap(Vector3 world)
+    public static void Tap(Vector3 world)
     {
         Host.Press(Camera.main.WorldToScreenPoint(world));
         Host.Frame(FrameTime);
@@ -67,7 +67,7 @@ public static class Program
         Frames(1);
         var manager = GameObject.Find("GameManager").GetComponent<GameManager_CS>();
         Step("level 1 loaded", manager.DusmanListesi.Count + " enemies, countdown " + Text("GeriSayim"));
-        while (GameObject.Find("GeriSayim").GetComponent<Text>().enabled) Frames(1);
+        while (manager.GeriSayim.enabled) Frames(1);
         Frames(1);
         Step("countdown over", Text("Gold") + " gold");
 
@@ -97,9 +97,10 @@ public static class Program
         manager.FinishLevel(1);
         Frames(2);
         Step("Next", "level " + SceneManager.GetActiveScene().buildIndex + " loaded, countdown " + Text("GeriSayim") + ", " + PlayerPrefs.GetInt("Gem") + " gems");
-        GameObject.Find("GameManager").GetComponent<GameManager_CS>().FinishLevel(5);
-        Step("Pause", "menu shown: " + GameObject.Find("ApplyMenu").activeSelf + ", time scale " + Time.timeScale);
-        GameObject.Find("GameManager").GetComponent<GameManager_CS>().FinishLevel(6);
+        manager = GameObject.Find("GameManager").GetComponent<GameManager_CS>();
+        manager.FinishLevel(5);
+        Step("Pause", "menu shown: " + manager.ApplyMenu.activeSelf + ", time scale " + Time.timeScale);
+        manager.FinishLevel(6);
         Frames(3);
         Step("Quit to menu", "menu, " + Text("GemCount") + " gems, level 2 " + GameObject.Find("2").GetComponent<MeshRenderer>().material.name
             + ", level 3 " + GameObject.Find("3").GetComponent<MeshRenderer>().material.name);

@@ -38,14 +38,11 @@ static class Game
         return manager;
     }
 
-    public static void Frames(int count)
-    {
-        for (var i = 0; i < count; i++) Host.Frame(1f / 30);
-    }
+    public static void Frames(int count) => Program.Frames(count);
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-    public static void Tap(Vector3 world) => TapScreen(Camera.main.WorldToScreenPoint(world));
+    public static void Tap(Vector3 world) => Program.Tap(world);
 
     public static void TapScreen(Vector3 screen)
     {

@@ -63,7 +63,7 @@ public class JobTests
         Assert.Equal(324, map.eulerAngles.y, 1);
 
         var loading = Game.Find<Loading_Scene>("Main Camera");
-        Game.TapScreen(Camera.main.WorldToScreenPoint(level1.transform.position));
+        Game.Tap(level1.transform.position);
         Assert.True(loading.loadingPanel.activeSelf);
         Assert.Equal(1 / 3f, loading.progressSlider.value, 3);
         Game.Frames(2);
