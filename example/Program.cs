@@ -81,12 +81,18 @@ public static class Program
             Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
         }
 
+        // Every 5 s the gold that the kills pay buys one more swordsman.
         var seconds = 0;
         while (!manager.VictoryPanel.activeSelf && !manager.DefeatPanel.activeSelf)
         {
             Frames(30);
-            if (++seconds % 5 == 0)
-                Step(seconds + " s", Text("DusmanSayisi") + " enemies left, king's health " + manager.King.GetComponent<HealthScript>().currentHealth + ", " + Text("Gold") + " gold");
+            if (++seconds % 5 != 0) continue;
+            Step(seconds + " s", Text("DusmanSayisi") + " enemies left, king's health " + manager.King.GetComponent<HealthScript>().currentHealth + ", " + Text("Gold") + " gold");
+            if (manager.CurrentGold < StaticVariables.UnitPrices[0] || manager.DusmanListesi.Count == 0) continue;
+            var field = new Vector3(-18 + 4 * (seconds / 5 % 10), 0, 10);
+            manager.UnitSec(0);
+            Tap(field);
+            Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
         }
         Frames(45);
         var stars = (manager.star1.activeSelf ? 1 : 0) + (manager.star2.activeSelf ? 1 : 0) + (manager.star3.activeSelf ? 1 : 0);

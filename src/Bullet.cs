@@ -37,7 +37,7 @@ public class Bullet : MonoBehaviour
     {
         if (this.gameObject.tag == "Dusman")
         {
-            if (other.gameObject.tag == "DostUnit")
+            if (other.gameObject.tag == "DostUnit" && other.gameObject.GetComponent<HealthScript>() != null)
             {
                 other.gameObject.GetComponent<HealthScript>().TakeDamage(attackDamage);
                 Destroy(this.gameObject); 
@@ -45,7 +45,7 @@ public class Bullet : MonoBehaviour
         }
         if(this.gameObject.tag == "DostUnit")
         {
-            if (other.gameObject.tag == "Dusman")
+            if (other.gameObject.tag == "Dusman" && other.gameObject.GetComponent<HealthScript>() != null)
             {
                 other.gameObject.GetComponent<HealthScript>().TakeDamage(attackDamage);
                 Destroy(this.gameObject);      

@@ -100,17 +100,18 @@ public class HealthScript : MonoBehaviour
         // The bar eases a quarter of the way toward currentHealth / maxHealth each frame, so a
         // drop from 1.0 to 0.5 shows 0.875 after one frame.
         HealthBar.transform.localScale = Vector3.Lerp(HealthBar.transform.localScale, new Vector3(currentHealth / maxHealth, 1, 1), 0.25f);
-        HealthBar.transform.parent.transform.LookAt(transform.position + Camera.main.transform.position);
+        HealthBar.transform.parent.transform.LookAt(transform.position + Camera.main.transform.forward);
 
-        // Update calls Die every frame while health is at zero; only isPriced stops enemies from
-        // paying out more than once.
-        if (currentHealth <= 0f)
+        // Update calls Die only while health is at zero and the unit is not yet marked dead; a
+        // killing hit marks it in TakeDamage.
+        if (currentHealth <= 0f && !isDead)
         {
             Die();
         }
     }
     public void TakeDamage(float amount)
     {
+        currentHealth -= amount;
         // If the object has no health left and is not yet marked dead, handle its death
         if (currentHealth <= 0f && !isDead)
         {
@@ -122,8 +123,6 @@ public class HealthScript : MonoBehaviour
             Die();
             anim.SetBool("isDead", true);
         }
-        // Damage is subtracted even after death handling has run.
-        currentHealth -= amount;
     }
     public void Die()
     {

@@ -23,7 +23,7 @@ public class MapRotation : MonoBehaviour
 
         // The yaw adds to firstpos, the angle saved on the last release, so each drag continues
         // from where the previous one stopped.
-        transform.eulerAngles = new Vector3(transform.rotation.x, -finalTouchposition.x + firstpos, transform.rotation.z);
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, -finalTouchposition.x + firstpos, transform.eulerAngles.z);
 
         
 

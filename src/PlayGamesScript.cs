@@ -25,14 +25,9 @@ public class PlayGamesScript : MonoBehaviour
 		PlayGamesPlatform.InitializeInstance(config);
 		PlayGamesPlatform.Activate();
 		
-		// Authentication runs asynchronously, so the check below can still see the user as signed
-		// out on first launch.
+		// Authentication runs asynchronously, so the save is opened to load in the callback, once
+		// the user is signed in.
 		PlayGamesPlatform.Instance.Authenticate(SignInCallback, true);
-		
-		//if signed in, open save to load
-		if (Social.localUser.authenticated) {
-            OpenSave(false);
-        }
 		
 	}
 	
@@ -47,6 +42,7 @@ public class PlayGamesScript : MonoBehaviour
 	public void SignInCallback(bool success) {
 		if (success) {
 			Debug.Log("Sign in succesfully");
+			OpenSave(false);
 		}
 	}
 
@@ -130,10 +126,9 @@ public class PlayGamesScript : MonoBehaviour
 	public void OpenSave(bool saving)
 	{
 		if (Social.localUser.authenticated) {
-			// The callback reads this flag to decide between committing and reading, so it must be
-			// set before opening.
-			isSaving = saving;
-			((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution ("DefendTheKing", DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, SaveGameOpened);
+			// The callback reads this flag to decide between committing and reading, so it is set
+			// from this call's own argument when the save opens.
+			((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution ("DefendTheKing", DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, meta) => { isSaving = saving; SaveGameOpened(status, meta); });
 		}
 	}
 	
@@ -157,7 +152,8 @@ public class PlayGamesScript : MonoBehaviour
 
 	void SaveRead(SavedGameRequestStatus status, byte[] data)
 	{
-		if(status ==  SavedGameRequestStatus.Success)
+		// A new save holds no data yet, so there is nothing to load.
+		if(status ==  SavedGameRequestStatus.Success && data.Length > 0)
 		{
 			string s = System.Text.ASCIIEncoding.ASCII.GetString(data);
 

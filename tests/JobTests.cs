@@ -160,11 +160,20 @@ public class JobTests
 
         var gold = manager.CurrentGold;
         enemy.TakeDamage(1000);
+        Assert.True(enemy.isDead);
         Game.Frames(2);
         Assert.Equal(gold + 50, manager.CurrentGold);
         Assert.DoesNotContain(enemy.gameObject, manager.DusmanListesi);
         Game.Frames(45);
         Assert.True(enemy.gameObject == null);
+
+        // A friendly unit killed by a hit is marked dead at once and plays its death sound once.
+        var audio = asker.GetComponent<AudioSource>();
+        asker.TakeDamage(1000);
+        Assert.True(asker.GetComponent<Animator>().GetBool("isDead"));
+        Game.Frames(100);
+        Assert.True(asker.gameObject == null);
+        Assert.Equal(1, audio.played.Count(clip => clip == asker.deathsound));
     }
 
     [Fact]
@@ -208,6 +217,7 @@ public class JobTests
         Assert.True(Social.localUser.authenticated);
         Assert.False(play.SignInButton.activeSelf);
         Assert.Equal("", Game.Cloud());
+        Assert.DoesNotContain("Exception", Game.Log.ToString());
         Host.Quit();
         Assert.Equal("100|1|1|1|1|1|1|1|1|1|0", Game.Cloud());
 
@@ -219,6 +229,15 @@ public class JobTests
         Game.Frames(1);
         Assert.True(Social.localUser.authenticated);
         Assert.Equal("100|1|1|1|1|1|1|1|1|1|0", Game.Cloud());
+
+        // A start while signed out reads the save once sign-in completes.
+        PlayerPrefs.SetInt("Giriskontrol", 1);
+        Host.Quit();
+        play.SignIn();
+        PlayerPrefs.SetInt("Gem", 7);
+        SceneManager.LoadScene(0);
+        Game.Frames(3);
+        Assert.Equal(5, PlayerPrefs.GetInt("Gem"));
     }
 
     [Fact]

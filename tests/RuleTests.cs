@@ -170,12 +170,12 @@ public class RuleTests
         PlayerPrefs.SetInt("Gem", 5);
         PlayerPrefs.SetInt("Giriskontrol", 0);
         SceneManager.LoadScene(0);
-        Game.Frames(2);
+        Game.Frames(3);
         Assert.Equal(5, PlayerPrefs.GetInt("Gem"));
         Assert.Equal(1, PlayerPrefs.GetInt("Giriskontrol"));
 
         SceneManager.LoadScene(0);
-        Game.Frames(2);
+        Game.Frames(3);
         Assert.Equal(100, PlayerPrefs.GetInt("Gem"));
     }
 }
