@@ -15,9 +15,11 @@ public static class Program
         for (var i = 0; i < count; i++) Host.Frame(FrameTime);
     }
 
-    public static void Tap(Vector3 world)
+    public static void Tap(Vector3 world) => TapScreen(Camera.main.WorldToScreenPoint(world));
+
+    public static void TapScreen(Vector3 screen)
     {
-        Host.Press(Camera.main.WorldToScreenPoint(world));
+        Host.Press(screen);
         Host.Frame(FrameTime);
         Host.Release();
         Host.Frame(FrameTime);
@@ -26,6 +28,15 @@ public static class Program
     static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     static void Step(string pressed, string shows) => Console.WriteLine("> " + pressed + ": " + shows);
+
+    // Picks the unit and taps the field in the given column of the row in front of the king.
+    static void Place(GameManager_CS manager, int unit, int column)
+    {
+        var field = new Vector3(-18 + 4 * column, 0, 10);
+        manager.UnitSec(unit);
+        Tap(field);
+        Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
+    }
 
     public static void Main()
     {
@@ -72,14 +83,7 @@ public static class Program
         Step("countdown over", Text("Gold") + " gold");
 
         // A tank in the middle and nine swordsmen in a row, far enough apart that no tap lands on a unit.
-        for (var i = 0; i < 10; i++)
-        {
-            var unit = i == 4 ? 2 : 0;
-            var field = new Vector3(-18 + 4 * i, 0, 10);
-            manager.UnitSec(unit);
-            Tap(field);
-            Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
-        }
+        for (var i = 0; i < 10; i++) Place(manager, i == 4 ? 2 : 0, i);
 
         // Every 5 s the gold that the kills pay buys one more swordsman.
         var seconds = 0;
@@ -88,11 +92,7 @@ public static class Program
             Frames(30);
             if (++seconds % 5 != 0) continue;
             Step(seconds + " s", Text("DusmanSayisi") + " enemies left, king's health " + manager.King.GetComponent<HealthScript>().currentHealth + ", " + Text("Gold") + " gold");
-            if (manager.CurrentGold < StaticVariables.UnitPrices[0] || manager.DusmanListesi.Count == 0) continue;
-            var field = new Vector3(-18 + 4 * (seconds / 5 % 10), 0, 10);
-            manager.UnitSec(0);
-            Tap(field);
-            Step("pick " + manager.CurrentUnit.name + ", tap field at " + field, Text("Gold") + " gold");
+            if (manager.CurrentGold >= StaticVariables.UnitPrices[0] && manager.DusmanListesi.Count > 0) Place(manager, 0, seconds / 5 % 10);
         }
         Frames(45);
         var stars = (manager.star1.activeSelf ? 1 : 0) + (manager.star2.activeSelf ? 1 : 0) + (manager.star3.activeSelf ? 1 : 0);

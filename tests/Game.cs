@@ -44,13 +44,7 @@ static class Game
 
     public static void Tap(Vector3 world) => Program.Tap(world);
 
-    public static void TapScreen(Vector3 screen)
-    {
-        Host.Press(screen);
-        Frames(1);
-        Host.Release();
-        Frames(1);
-    }
+    public static void TapScreen(Vector3 screen) => Program.TapScreen(screen);
 
     public static int Logged(string line) => Log.ToString().Split(Environment.NewLine).Count(l => l.StartsWith(line));
 
