@@ -109,7 +109,7 @@ public class AIDostOkcu : MonoBehaviour
         anim.SetBool("isWalking", false);
 
         // The arrow inherits the archer's rotation, which UpdateTarget turned toward the target.
-        GameObject bullet = Instantiate(ArrowPrefab, ArrowSpawn.transform.position, transform.rotation) as GameObject;
+        GameObject bullet = Instantiate(ArrowPrefab, ArrowSpawn.transform.position, transform.rotation);
         // The arrow is tagged as friendly, so other code can distinguish it from enemy
         // projectiles.
         bullet.tag = "DostUnit";

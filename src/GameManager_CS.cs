@@ -192,7 +192,7 @@ public class GameManager_CS : MonoBehaviour
                 if (CurrentPrice <= CurrentGold)
                 {
                     audio.Play();
-                    GameObject obj = Instantiate(CurrentUnit, new Vector3(rh.point.x, rh.point.y, rh.point.z), Quaternion.identity);
+                    GameObject obj = Instantiate(CurrentUnit, rh.point, Quaternion.identity);
                     KarakterListesi.Add(obj);
                     CurrentGold -= CurrentPrice;
                     created = false;

@@ -100,7 +100,7 @@ public class HealthScript : MonoBehaviour
         // The bar eases a quarter of the way toward currentHealth / maxHealth each frame, so a
         // drop from 1.0 to 0.5 shows 0.875 after one frame.
         HealthBar.transform.localScale = Vector3.Lerp(HealthBar.transform.localScale, new Vector3(currentHealth / maxHealth, 1, 1), 0.25f);
-        HealthBar.transform.parent.transform.LookAt(transform.position + Camera.main.transform.forward);
+        HealthBar.transform.parent.LookAt(transform.position + Camera.main.transform.forward);
 
         // Update calls Die only while health is at zero and the unit is not yet marked dead; a
         // killing hit marks it in TakeDamage.
