@@ -30,7 +30,7 @@ public class AIDostAsker : MonoBehaviour
 
         // Faces directly away from the world origin: the point 2p minus the origin lies beyond the
         // unit on the line from the origin.
-        transform.LookAt(2 * transform.position - new Vector3(0, 0, 0));
+        transform.LookAt(2 * transform.position - Vector3.zero);
     }
 
     void UpdateTarget()

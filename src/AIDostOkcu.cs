@@ -25,7 +25,7 @@ public class AIDostOkcu : MonoBehaviour
 
         // Faces away from the world origin, since 2p minus the origin lies beyond the unit on the
         // line from the origin.
-        transform.LookAt(2 * transform.position - new Vector3(0, 0, 0));
+        transform.LookAt(2 * transform.position - Vector3.zero);
     }
 
     void UpdateTarget()

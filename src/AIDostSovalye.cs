@@ -41,7 +41,7 @@ public class AIDostSovalye : MonoBehaviour
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Points the unit directly away from the world origin, since 2p minus the origin is p
         // mirrored outward; a unit at (3,0,4) faces (6,0,8).
-        transform.LookAt(2 * transform.position - new Vector3(0, 0, 0));
+        transform.LookAt(2 * transform.position - Vector3.zero);
     }
 
     void UpdateTarget()

@@ -39,7 +39,7 @@ public class AIDostTank : MonoBehaviour
         // Retargets every 0.5 seconds, so state changes trail the positions by up to that long.
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Faces away from the world origin: position (3,0,4) looks toward (6,0,8).
-        transform.LookAt(2 * transform.position - new Vector3(0, 0, 0));
+        transform.LookAt(2 * transform.position - Vector3.zero);
     }
 
     void UpdateTarget()

@@ -32,7 +32,7 @@ public class AIDusmanAsker : MonoBehaviour
         anim = GetComponent<Animator>();
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Starts facing the centre of the map, which it marches toward when it has no target.
-        transform.LookAt(new Vector3(0, 0, 0));
+        transform.LookAt(Vector3.zero);
     }
 
     void UpdateTarget()
@@ -82,8 +82,8 @@ public class AIDusmanAsker : MonoBehaviour
         {
             anim.SetBool("isWalking", true);
             anim.SetBool("isAttacking", false);
-            transform.LookAt(new Vector3(0, 0, 0));
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), moveSpeed * Time.deltaTime);
+            transform.LookAt(Vector3.zero);
+            transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, moveSpeed * Time.deltaTime);
         }
         else
         {

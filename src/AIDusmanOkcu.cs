@@ -31,7 +31,7 @@ public class AIDusmanOkcu : MonoBehaviour
         anim = GetComponent<Animator>();
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Faces the centre of the map at spawn.
-        transform.LookAt(new Vector3(0, 0, 0));
+        transform.LookAt(Vector3.zero);
     }
 
     void UpdateTarget()
@@ -80,8 +80,8 @@ public class AIDusmanOkcu : MonoBehaviour
         {
             anim.SetBool("isWalking", true);
             anim.SetBool("isAttacking", false);
-            transform.LookAt(new Vector3(0, 0, 0));
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), moveSpeed * Time.deltaTime);
+            transform.LookAt(Vector3.zero);
+            transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, moveSpeed * Time.deltaTime);
         }
         else
         {

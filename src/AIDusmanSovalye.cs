@@ -33,7 +33,7 @@ public class AIDusmanSovalye : MonoBehaviour
         anim = GetComponent<Animator>();
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Starts facing the centre it marches on.
-        transform.LookAt(new Vector3(0, 0, 0));
+        transform.LookAt(Vector3.zero);
     }
 
     void UpdateTarget()
@@ -82,8 +82,8 @@ public class AIDusmanSovalye : MonoBehaviour
         {
             anim.SetBool("isWalking", true);
             anim.SetBool("isAttacking", false);
-            transform.LookAt(new Vector3(0, 0, 0));
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), moveSpeed * Time.deltaTime);
+            transform.LookAt(Vector3.zero);
+            transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, moveSpeed * Time.deltaTime);
         }
         else
         {

@@ -32,7 +32,7 @@ public class AIDusmanTank : MonoBehaviour
         anim = GetComponent<Animator>();
         InvokeRepeating("UpdateTarget", 0f, 0.5f);
         // Starts facing the centre it marches on when idle.
-        transform.LookAt(new Vector3(0, 0, 0));
+        transform.LookAt(Vector3.zero);
     }
 
     void UpdateTarget()
@@ -80,8 +80,8 @@ public class AIDusmanTank : MonoBehaviour
         {
             anim.SetBool("isWalking", true);
             anim.SetBool("isAttacking", false);
-            transform.LookAt(new Vector3(0, 0, 0));
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(0, 0, 0), moveSpeed * Time.deltaTime);
+            transform.LookAt(Vector3.zero);
+            transform.position = Vector3.MoveTowards(transform.position, Vector3.zero, moveSpeed * Time.deltaTime);
         }
         else
         {

@@ -15,6 +15,7 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
 
