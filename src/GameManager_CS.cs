@@ -69,8 +69,8 @@ public class GameManager_CS : MonoBehaviour
         audio = GetComponent<AudioSource>();
         audio.PlayOneShot(Hornsound);
         created = false;
-        GameObject[] diizi = GameObject.FindGameObjectsWithTag("Dusman");
-        foreach (GameObject item in diizi)
+        GameObject[] dusmanlar = GameObject.FindGameObjectsWithTag("Dusman");
+        foreach (GameObject item in dusmanlar)
         {
             DusmanListesi.Add(item);
         }
