@@ -124,7 +124,7 @@ public static class Scenes
     {
         var canvas = Make("Canvas");
         var camera = MainCamera(new Vector3(0, 90, -75));
-        camera.transform.LookAt(new Vector3(0, 0, 0));
+        camera.transform.LookAt(Vector3.zero);
 
         var ground = Make("Ground");
         ground.tag = "Ground";
