@@ -47,7 +47,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            var behaviours = GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            var behaviours = GameObject.ActiveComponents<MonoBehaviour>();
             foreach (var b in behaviours.Where(b => !b.started))
                 if (Live(b))
                 {

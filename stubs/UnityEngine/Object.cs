@@ -129,6 +129,9 @@ namespace UnityEngine
         public static GameObject Find(string name) => all.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
+
+        /// <summary>The components of type T on the active objects.</summary>
+        internal static List<T> ActiveComponents<T>() => all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
     }
 
     public class Component : Object

@@ -90,14 +90,12 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Colliders() => GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
-
         /// <summary>The nearest collider that the ray enters.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
             var nearest = float.MaxValue;
-            foreach (var collider in Colliders())
+            foreach (var collider in GameObject.ActiveComponents<Collider>())
             {
                 collider.Bounds(out var min, out var max);
                 float enter = 0, exit = nearest;
@@ -125,9 +123,9 @@ namespace UnityEngine
         // Moves the bodies by their velocity, then tells both sides of each new overlap with a trigger.
         internal static void Step()
         {
-            foreach (var body in GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (var body in GameObject.ActiveComponents<Rigidbody>())
                 body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
-            var colliders = Colliders();
+            var colliders = GameObject.ActiveComponents<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             for (var i = 0; i < colliders.Count; i++)
                 for (var j = i + 1; j < colliders.Count; j++)
